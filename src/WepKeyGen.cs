@@ -270,6 +270,15 @@ namespace Mobile_Password
 
 		}
 		#endregion
+
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new WEPKeyGen());
+		}
 		
 		private void GenerateKey()
 		{

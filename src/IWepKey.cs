@@ -1,0 +1,17 @@
+using System;
+
+namespace Mobile_Password
+{
+	/// <summary>
+	/// Interface of the WEP key, as used by WEPKeyGen.
+	/// </summary>
+	public interface IWepKey
+	{
+		string GenerateStrongKey(int type);
+		string StringToHex();
+		string GetWepKey
+		{
+			get;
+		}
+	}
+}
