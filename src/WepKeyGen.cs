@@ -230,6 +230,7 @@ namespace Mobile_Password
 			this.cbKeyType.Items.Add("256-bit WEP");
 			this.cbKeyType.Location = new System.Drawing.Point(80, 40);
 			this.cbKeyType.Size = new System.Drawing.Size(144, 21);
+			this.cbKeyType.SelectedIndexChanged += new System.EventHandler(this.cbKeyType_SelectedIndexChanged);
 			// 
 			// rbCustom
 			// 

@@ -58,6 +58,17 @@ namespace Mobile_Password.Tests
 		}
 
 		[Fact]
+		public void Choosing_a_key_type_sets_the_passphrase_max_length()
+		{
+			int[] lengths={5,13,16,29};
+			for(int i=0;i<lengths.Length;i++)
+			{
+				Get<ComboBox>("cbKeyType").SelectedIndex=i;
+				Assert.Equal(lengths[i],Get<TextBox>("tbPassphrase").MaxLength);
+			}
+		}
+
+		[Fact]
 		public void Exit_closes_the_form()
 		{
 			Get<MenuItem>("menuItem1").PerformClick();
