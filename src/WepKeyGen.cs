@@ -68,6 +68,7 @@ namespace Mobile_Password
 			catch(System.IndexOutOfRangeException)
 			{
 				MessageBox.Show("Out of Range","Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				returnString=string.Empty;
 			}
 			return returnString;
 		}
