@@ -27,7 +27,7 @@ namespace Mobile_Password
 			for(int i=0;i<type;i++)
 			{
 				rnd.GetBytes(buffer);
-				WepString+=Resources.asciiArray[(int)(BitConverter.ToUInt32(buffer,0)%(uint)Resources.asciiArray.Length)];
+				WepString+=Resources.asciiArray[BitConverter.ToUInt32(buffer,0)%(uint)Resources.asciiArray.Length];
 			}
 			return StringToHex();
 		}
