@@ -330,30 +330,25 @@ namespace Mobile_Password
 		}
 		private int GetKeyIndex(out int MaxLength)
 		{
-			int MLength=0;
-			int KeyIndex=MLength;
+			int KeyIndex=0;
 			switch(cbKeyType.SelectedIndex)
 			{
 				case 0:
-					MLength=5;
 					KeyIndex=5;
 					break;
 				case 1:
-					MLength=13;
 					KeyIndex=13;
 					break;
 				case 2:
-					MLength=16;
 					KeyIndex=16;
 					break;
 				case 3:
-					MLength=29;
 					KeyIndex=29;
 					break;
 				default:
 					break;
 			}
-			MaxLength=MLength;
+			MaxLength=KeyIndex;
 			return KeyIndex;
 		}
 		private void GetKeyIndex()
