@@ -7,7 +7,7 @@ namespace Mobile_Password
 	/// </summary>
 	public interface IWepKey
 	{
-		string GenerateStrongKey(int type);
+		string GenerateStrongKey(int length);
 		string StringToHex();
 		string GetWepKey
 		{

@@ -19,12 +19,12 @@ namespace Mobile_Password
 		{
 			WepString=AsciiValue;
 		}
-		public string GenerateStrongKey(int type)
+		public string GenerateStrongKey(int length)
 		{
 			WepString=string.Empty;
 			System.Security.Cryptography.RandomNumberGenerator rnd=System.Security.Cryptography.RandomNumberGenerator.Create();
 			byte[] buffer=new byte[4];
-			for(int i=0;i<type;i++)
+			for(int i=0;i<length;i++)
 			{
 				rnd.GetBytes(buffer);
 				WepString+=Resources.asciiArray[BitConverter.ToUInt32(buffer,0)%(uint)Resources.asciiArray.Length];
@@ -88,7 +88,7 @@ namespace Mobile_Password
 	public class WEPKeyGen : System.Windows.Forms.Form
 	{
 		private IWepKey key=null;
-		private int KeyIndex;
+		private int KeyLength;
 		private System.Windows.Forms.TextBox tbPassphrase;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;
@@ -305,7 +305,7 @@ namespace Mobile_Password
 					if(cbKeyType.SelectedIndex>=0)
 					{key=new WepKey();
 						int MaxLength;
-						tbResult.Text=key.GenerateStrongKey(GetKeyIndex(out MaxLength));}
+						tbResult.Text=key.GenerateStrongKey(GetKeyLength(out MaxLength));}
 					else
 					{
 						MessageBox.Show("Select a Keytype","Error",MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -328,33 +328,33 @@ namespace Mobile_Password
 		{
 			return rbCustom.Checked;
 		}
-		private int GetKeyIndex(out int MaxLength)
+		private int GetKeyLength(out int MaxLength)
 		{
-			int KeyIndex=0;
+			int KeyLength=0;
 			switch(cbKeyType.SelectedIndex)
 			{
 				case 0:
-					KeyIndex=5;
+					KeyLength=5;
 					break;
 				case 1:
-					KeyIndex=13;
+					KeyLength=13;
 					break;
 				case 2:
-					KeyIndex=16;
+					KeyLength=16;
 					break;
 				case 3:
-					KeyIndex=29;
+					KeyLength=29;
 					break;
 				default:
 					break;
 			}
-			MaxLength=KeyIndex;
-			return KeyIndex;
+			MaxLength=KeyLength;
+			return KeyLength;
 		}
-		private void GetKeyIndex()
+		private void GetKeyLength()
 		{
-			KeyIndex=GetKeyIndex(out KeyIndex);
-			tbPassphrase.MaxLength=KeyIndex;
+			KeyLength=GetKeyLength(out KeyLength);
+			tbPassphrase.MaxLength=KeyLength;
 		}
 		private void button2_Click(object sender, System.EventArgs e)
 		{
@@ -369,7 +369,7 @@ namespace Mobile_Password
 
 		private void cbKeyType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			GetKeyIndex();
+			GetKeyLength();
 		}
 
 		private void menuItem1_Click(object sender, System.EventArgs e)

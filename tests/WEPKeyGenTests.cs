@@ -78,11 +78,11 @@ namespace Mobile_Password.Tests
 		[Fact]
 		public void Strong_keys_have_the_type_length_in_printable_ascii()
 		{
-			foreach(int type in new int[]{5,13,16,29})
+			foreach(int length in new int[]{5,13,16,29})
 			{
 				WepKey key=new WepKey();
-				string hex=key.GenerateStrongKey(type);
-				Assert.Equal(type,key.GetWepKey.Length);
+				string hex=key.GenerateStrongKey(length);
+				Assert.Equal(length,key.GetWepKey.Length);
 				Assert.All(key.GetWepKey,c=>Assert.InRange(c,' ','~'));
 				Assert.Equal(HexOf(key.GetWepKey),hex);
 			}
